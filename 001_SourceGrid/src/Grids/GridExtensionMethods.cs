@@ -52,9 +52,8 @@ namespace SourceGrid.Grids
         public static void SetCellValue(this Grid grid, int row, int col, object oVal)
         {
             var val = oVal;
-            // Row 0 and column 0 are rejected, so index 0 is never written and nothing is created;
-            // a negative index also returns here before any row or column is added.
-            if (row <= 0 || col <= 0)
+            // A negative index returns here before any row or column is added.
+            if (row < 0 || col < 0)
                 return;
 
             // autocreate rows
