@@ -38,8 +38,13 @@ public class Form2Tests
 
     private static int RowAt(Form2 form, int y)
     {
-        Mouse(form, "OnMouseMove", MouseButtons.None, y);
-        return (int)form.Invoke((Func<int>)(() => form.Table.MouseCellPosition.Row));
+        // Moved and read in one call on the window's thread, so that no pointer event from the
+        // X server comes between the two.
+        return (int)form.Invoke((Func<int>)delegate
+        {
+            Mouse(form, "OnMouseMove", MouseButtons.None, y);
+            return form.Table.MouseCellPosition.Row;
+        });
     }
 
     private static ContextMenuStrip RightClick(Form2 form, int y)

@@ -16,7 +16,8 @@ namespace winforms
         private static Thread formThread;
 
         /// <summary>
-        /// Opens Form2 on an STA thread of its own; returns once the window has loaded.
+        /// Opens Form2 on an STA thread of its own; returns once the window is shown, when its
+        /// handle belongs to that thread (Mono raises Load before that).
         /// </summary>
         [DllExport("ShowForm2", CallingConvention.StdCall)]
         public static void ShowForm2([MarshalAs(UnmanagedType.LPWStr)] string digitFormat)
@@ -26,7 +27,7 @@ namespace winforms
             formThread = new Thread(() =>
             {
                 form = new Form2(InOutTodll);
-                form.Load += delegate { loaded.Set(); };
+                form.Shown += delegate { loaded.Set(); };
                 Application.Run(form);
                 InOutTodll.Form2Runing = false;
             });
