@@ -89,20 +89,19 @@ namespace winforms
             }
             else
             {
-                int newrow = pos;
-                Table[newrow, 0].Value = symbol;
-                Table[newrow, 1].Value = ticket;
-                Table[newrow, 2].Value = time;
-                Table[newrow, 3].Value = optype[type];
+                Table[pos, 0].Value = symbol;
+                Table[pos, 1].Value = ticket;
+                Table[pos, 2].Value = time;
+                Table[pos, 3].Value = optype[type];
                 // Existing rows show volume, swap and profit with two decimals and prices with
                 // DigitFormat.
-                Table[newrow, 4].Value = volume.ToString("0.00");
-                Table[newrow, 5].Value = prices.ToString(InOutTodll.DigitFormat);
-                Table[newrow, 6].Value = stoploss.ToString(InOutTodll.DigitFormat);
-                Table[newrow, 7].Value = takeprofit.ToString(InOutTodll.DigitFormat);
-                Table[newrow, 8].Value = swap.ToString("0.00");
-                Table[newrow, 9].Value = profit.ToString("0.00");
-                Table[newrow, 10].Value = comment;
+                Table[pos, 4].Value = volume.ToString("0.00");
+                Table[pos, 5].Value = prices.ToString(InOutTodll.DigitFormat);
+                Table[pos, 6].Value = stoploss.ToString(InOutTodll.DigitFormat);
+                Table[pos, 7].Value = takeprofit.ToString(InOutTodll.DigitFormat);
+                Table[pos, 8].Value = swap.ToString("0.00");
+                Table[pos, 9].Value = profit.ToString("0.00");
+                Table[pos, 10].Value = comment;
             }
 
         }
