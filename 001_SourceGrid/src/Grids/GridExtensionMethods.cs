@@ -1,6 +1,5 @@
 using System;
 using SourceGrid.Cells.Views;
-using A=SourceGrid.Cells;
 
 
 namespace SourceGrid.Grids
@@ -20,7 +19,7 @@ namespace SourceGrid.Grids
             for (int row = range.Start.Row; row <= range.End.Row; ++row)
                 for (int col = range.Start.Column; col <= range.End.Column; ++col)
                     if (grid[row, col] == null)
-                        grid[row, col] = new A.Cell(null, typeof(string));
+                        grid[row, col] = new Cells.Cell(null, typeof(string));
         }
 
         /// <summary>
@@ -51,7 +50,6 @@ namespace SourceGrid.Grids
         /// </summary>
         public static void SetCellValue(this Grid grid, int row, int col, object oVal)
         {
-            var val = oVal;
             // A negative index returns here before any row or column is added.
             if (row < 0 || col < 0)
                 return;
@@ -70,7 +68,7 @@ namespace SourceGrid.Grids
 
             // A cell without an editor is left unchanged, but the grid still grows and resizes.
             if (cell != null && cell.Editor != null)
-                cell.Editor.SetCellValue(ctx, val);
+                cell.Editor.SetCellValue(ctx, oVal);
 
             // Widths are refitted on every call, including calls that only grew the grid.
             grid.AutoSizeCells();
