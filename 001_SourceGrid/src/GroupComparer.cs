@@ -37,20 +37,20 @@ namespace SourceGrid
                     {
                         // Footer is checked before summary, so a footer compared with a summary
                         // row reports the footer as greater and it ends after the summary.
-                        return Asccending ? 1 : -1;
+                        return Ascending ? 1 : -1;
                     }
                     if (c2.Row.RowType == RowType.ReportFooter)
                     {
-                        return Asccending ? -1 : 1;
+                        return Ascending ? -1 : 1;
                     }
 
                     if (c1.Row.RowType == RowType.ReportSummary)
                     {
-                        return Asccending ? 1 : -1;
+                        return Ascending ? 1 : -1;
                     }
                     if (c2.Row.RowType == RowType.ReportSummary)
                     {
-                        return Asccending ? -1 : 1;
+                        return Ascending ? -1 : 1;
                     }
 
                     if (c1.Grid.HasGroup)
@@ -62,7 +62,7 @@ namespace SourceGrid
                         {
                             // Different group values decide the order before row type, so a header
                             // or footer always stays inside its own group.
-                            return Asccending ? result : -result;
+                            return Ascending ? result : -result;
                         }
                         else if (c1.Row.RowType == RowType.GroupHeader || c2.Row.RowType == RowType.GroupHeader)
                         {
@@ -72,9 +72,9 @@ namespace SourceGrid
                                 // rows are headers of the same group, c1 is still reported as
                                 // smaller.
                                 if (c1.Row.RowType == RowType.GroupHeader)
-                                    return Asccending ? -1 : 1;
+                                    return Ascending ? -1 : 1;
                                 if (c2.Row.RowType == RowType.GroupHeader)
-                                    return Asccending ? 1 : -1;
+                                    return Ascending ? 1 : -1;
                             }
 
                             return result;
@@ -84,9 +84,9 @@ namespace SourceGrid
                             if (result == 0)
                             {
                                 if (c1.Row.RowType == RowType.GroupFooter)
-                                    return Asccending ? 1 : -1;
+                                    return Ascending ? 1 : -1;
                                 if (c2.Row.RowType == RowType.GroupFooter)
-                                    return Asccending ? -1 : 1;
+                                    return Ascending ? -1 : 1;
                             }
 
                             return result;
@@ -178,7 +178,7 @@ namespace SourceGrid
         /// Shared by every instance; the direction flips each fixed-position result so that after a
         /// descending sort the footer and summary rows still land last and headers first.
         /// </summary>
-        internal static bool Asccending = true;
+        internal static bool Ascending = true;
     }
 
     /// <summary>
