@@ -5,8 +5,8 @@ namespace SourceGrid
 {
     public class forCalculateRichTextBoxConTextSize : DevAgeRichTextBox
     {
-        private int _contextHeight;
-        private int _contextWidth;
+        private int _contentHeight;
+        private int _contentWidth;
 
         public forCalculateRichTextBoxConTextSize()
             : base(false)
@@ -17,17 +17,17 @@ namespace SourceGrid
         private void forCalculateRichTextBoxConTextSize_ContentsResized(object sender, ContentsResizedEventArgs e)
         {
             
-            _contextHeight = e.NewRectangle.Height;
-            _contextWidth = e.NewRectangle.Width;
+            _contentHeight = e.NewRectangle.Height;
+            _contentWidth = e.NewRectangle.Width;
         }
 
-        public int ContextHeight
+        public int ContentHeight
         {
-            get { return _contextHeight; }
+            get { return _contentHeight; }
         }
-        public int ContextWidth
+        public int ContentWidth
         {
-            get { return _contextWidth; }
+            get { return _contentWidth; }
         }
     }
 }
