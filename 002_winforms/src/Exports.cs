@@ -23,18 +23,18 @@ namespace winforms
         public static void ShowForm2([MarshalAs(UnmanagedType.LPWStr)] string digitFormat)
         {
             InOutTodll.DigitFormat = digitFormat;
-            ManualResetEvent loaded = new ManualResetEvent(false);
+            ManualResetEvent shown = new ManualResetEvent(false);
             formThread = new Thread(() =>
             {
                 form = new Form2(InOutTodll);
-                form.Shown += delegate { loaded.Set(); };
+                form.Shown += delegate { shown.Set(); };
                 Application.Run(form);
                 InOutTodll.Form2Runing = false;
             });
             formThread.SetApartmentState(ApartmentState.STA);
             formThread.IsBackground = true;
             formThread.Start();
-            loaded.WaitOne();
+            shown.WaitOne();
         }
 
         /// <summary>
